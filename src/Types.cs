@@ -309,3 +309,11 @@ public class SpeedType : AbstractType
         return ezd <= 0 ? 1 : ezd;
     }
 }
+
+public class FreeType : AbstractType
+{
+    public FreeType() : base()
+    {
+
+    }
+}
