@@ -19,7 +19,9 @@ public static class Player
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (line.Trim() == "") continue;
-			Console.WriteLine(run(line) ?? screen());
+			string error = run(line);
+			if (Host.loaded) Host.Frame();
+			Console.WriteLine(error ?? screen());
 		}
 	}
 

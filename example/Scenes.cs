@@ -133,7 +133,7 @@ public static class Scenes
 		selector.slidesContainer = slides;
 		selector.title = text("Title", cars, 0, 3.2f);
 		selector.VehicleCost = text("VehicleCost", cars, 0, 2.6f);
-		selector.totalMoney = text("CarsMoney", cars, 6, 3.8f);
+		selector.totalMoney = pages.totalMoneyText;
 		selector.darkMaterial = new Material { name = "Dark" };
 		selector.speed = 5;
 		selector.lockedImage = item("LockedImage", cars, 0, 1.5f);

@@ -26,6 +26,8 @@ public class MenuInputManager : MonoBehaviour {
 	}
 	
 	void Update() {
+		// The scroll eases off once the finger stops moving.
+		scrollerVector = Vector3.Lerp(scrollerVector, Vector3.zero, Time.deltaTime * inertionFactor);
 		// Set by MenuPageManager.openGame so no further taps are processed once a level is
 		// starting.
 		if (disableEvents) {
@@ -54,6 +56,7 @@ public class MenuInputManager : MonoBehaviour {
 		//touch move
 		if(Input.touchCount > 0) {
 			if(Input.GetTouch(0).phase == TouchPhase.Moved) {
+				scrollerVector = Input.GetTouch(0).deltaPosition * sensetivity;
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit)) {

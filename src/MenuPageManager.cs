@@ -67,8 +67,9 @@ public class MenuPageManager : UIElement {
 			openLevelsPage();
 		} else if(buttonName == "FreeModeStart") {
 			SoundEffects.instance.playSound (SoundEffects.instance.buttonClick);
-			// This only hides the cars page; no other page is shown here.
+			// Hides the cars page and shows the free-world icons.
 			carsPage.SetActive(false);
+			freeModePage.SetActive(true);
 		} else if(buttonName == "FreestyleModeStart") {
 			SoundEffects.instance.playSound (SoundEffects.instance.buttonClick);
 			NativeController.trackEvent ("Freestyle Mode " + Registry.getSelectedVehicle ());

@@ -34,6 +34,8 @@ namespace UnityEngine
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<string> labels = new List<string>();
 		public static string scene { get; private set; }
+		/// <summary>True when the last frame ended by loading a scene, whose scripts start on the next.</summary>
+		public static bool loaded { get; private set; }
 
 		public static void Reset()
 		{
@@ -84,7 +86,8 @@ namespace UnityEngine
 			each(b => send(b, "OnGUI"));
 			foreach (Object o in toDestroy.ToList()) destroy(o);
 			toDestroy.Clear();
-			if (pendingScene != null) load(pendingScene);
+			loaded = pendingScene != null;
+			if (loaded) load(pendingScene);
 			lastKeys = new HashSet<KeyCode>(keys);
 		}
 
