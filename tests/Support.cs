@@ -1,0 +1,43 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh host, empty PlayerPrefs and the game's statics at their start values.</summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		foreach (FieldInfo f in typeof(GameManager).Assembly.GetTypes().Where(t => !t.Name.Contains('<'))
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.Name.Contains('<')))
+		{
+			if (f.GetValue(null) is IList list) list.Clear();
+			else if (f.GetValue(null) is IDictionary map) map.Clear();
+			else if (!f.IsInitOnly) f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+		Scenes.start();
+	}
+
+	/// <summary>Runs the player's actions, one a line, as the example reads them.</summary>
+	protected static string play(params string[] actions)
+	{
+		foreach (string action in actions)
+		{
+			Assert.Null(Player.run(action));
+			if (Host.loaded) Host.Frame();
+		}
+		return Player.screen();
+	}
+
+	protected static bool played(string clip) { return Host.log.Contains("PlayOneShot " + clip); }
+
+	/// <summary>From the menu into level 1 of the selected vehicle.</summary>
+	protected static string startFirstLevel() { return play("tap NextToLevels", "tap 0", "wait 80"); }
+
+	/// <summary>Drives level 1's car into its parking spot and stops there.</summary>
+	protected static string park() { return play("key UpArrow 80", "key DownArrow 89", "wait 180"); }
+}
