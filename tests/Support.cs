@@ -35,8 +35,15 @@ public abstract class GameTest
 
 	protected static bool played(string clip) { return Host.log.Contains("PlayOneShot " + clip); }
 
-	/// <summary>From the menu into level 1 of the selected vehicle.</summary>
-	protected static string startFirstLevel() { return play("tap NextToLevels", "tap 0", "wait 80"); }
+	/// <summary>From the menu into a level of the first vehicle, the level before it passed.</summary>
+	protected static string startLevel(int id)
+	{
+		if (id > 0) PlayerModel.instance.setLevelExp("Hyundai Santa Fe", id - 1, 1);
+		return play("tap NextToLevels", "tap " + id, "wait 80");
+	}
+
+	protected static GameObject find(string name) { return Host.live().First(o => o.name == name); }
+	protected static T the<T>() { return Host.live().Select(o => o.GetComponent<T>()).First(c => c != null); }
 
 	/// <summary>Drives level 1's car into its parking spot and stops there.</summary>
 	protected static string park() { return play("key UpArrow 80", "key DownArrow 89", "wait 180"); }
