@@ -6,6 +6,17 @@ using Xunit;
 public class MenuJobTests : GameTest
 {
 	[Fact]
+	public void firstRunStoresDefaultsAndShowsTotalsOnTheCarsPage()
+	{
+		string screen = Player.screen();
+		Assert.Contains("TotalExp=\"0\" TotalMoney=\"1000\"", screen);
+		Assert.Contains(" CarsPage ", screen);
+		Assert.Contains("Install", NativeController.trackedEvents);
+		Assert.Equal("Fast", PlayerModel.instance.getSensetivity());
+		Assert.Equal(GameSettings.speedUnits.KMH, GameSettings.getSpeedUnits());
+	}
+
+	[Fact]
 	public void aSelectedVehicleOpensTheMenuOnTheLevelsPage()
 	{
 		Registry.setSelectedVehicle("Honda CRV");
@@ -126,5 +137,22 @@ public class MenuJobTests : GameTest
 		play("wait 1");
 		Assert.Same(music, MusicScript.instance);
 		Assert.Single(Host.live(), o => o.GetComponent<MusicScript>() != null);
+	}
+
+	[Fact]
+	public void theMenuPiecesTurnSpinPulseAndResize()
+	{
+		Transform model = find("Hyundai Santa Fe").transform, wheel = model.GetChild(0);
+		Transform next = find("NextToLevels").transform;
+		float turned = model.rotation.eulerAngles.y, spun = wheel.rotation.eulerAngles.z, size = next.localScale.x;
+		play("tap NextToLevels");
+		Transform pulse = find("Background0").transform;
+		float pulsed = pulse.localScale.x;
+		play("tap BackToCars", "wait 10");
+		Assert.NotEqual(turned, model.rotation.eulerAngles.y);
+		Assert.NotEqual(spun, wheel.rotation.eulerAngles.z);
+		Assert.NotEqual(size, next.localScale.x);
+		play("tap NextToLevels", "wait 10");
+		Assert.NotEqual(pulsed, pulse.localScale.x);
 	}
 }
