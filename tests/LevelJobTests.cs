@@ -21,8 +21,11 @@ public class LevelJobTests : GameTest
 		Assert.Contains("speed=3.91", screen);
 		Assert.True(car().transform.position.z > 1.5f);
 		Assert.Equal(car().transform.position + new Vector3(0, 3, -8), find("MainCamera").transform.position);
-		play("key RightArrow 50");
+		Host.keys.Add(KeyCode.RightArrow);
+		play("key UpArrow 50");
 		Assert.True(car().transform.rotation.eulerAngles.y > 10);
+		Assert.True(find("GasPedal").transform.localScale.x < 0.85f);
+		Assert.Equal(290, find("SteeringWheel").transform.rotation.eulerAngles.z, 1);
 	}
 
 	[Fact]

@@ -155,4 +155,13 @@ public class MenuJobTests : GameTest
 		play("tap NextToLevels", "wait 10");
 		Assert.NotEqual(pulsed, pulse.localScale.x);
 	}
+
+	[Fact]
+	public void theExampleAnswersAnUnreadableLineOrAnUnseenNameWithAnError()
+	{
+		Assert.Equal("error: cannot read: key Foo 3", Player.run("key Foo 3"));
+		Assert.Equal("error: cannot read: hold Next", Player.run("hold Next"));
+		Assert.Equal("error: not on screen: BackToCars", Player.run("tap BackToCars"));
+		Assert.Null(Player.run("tap NextToLevels"));
+	}
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public Vector2 deltaPosition { get; set; }
 	}
 
-	public enum KeyCode { None, Space, C, R, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { Space, C, R, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
 	public static class Input
 	{

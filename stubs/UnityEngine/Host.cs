@@ -64,7 +64,7 @@ namespace UnityEngine
 		}
 
 		public static IEnumerable<GameObject> live() { return objects.Where(o => !o.destroyed && o.activeInHierarchy).ToList(); }
-		internal static IEnumerable<Collider> colliders() { return live().SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled); }
+		internal static IEnumerable<Collider> colliders() { return live().SelectMany(o => o.components.OfType<Collider>()); }
 
 		public static void Frame()
 		{

@@ -8,10 +8,8 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 		internal virtual Vector3 extents => Vector3.zero;
 		internal Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-		internal bool live => enabled && !destroyed && gameObject.activeInHierarchy;
 
 		internal bool overlaps(Collider o)
 		{
