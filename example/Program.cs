@@ -19,14 +19,19 @@ public static class Player
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (line.Trim() == "") continue;
-			string error = run(line);
-			if (Host.loaded) Host.Frame();
-			Console.WriteLine(error ?? screen());
+			Console.WriteLine(run(line) ?? screen());
 		}
 	}
 
-	/// <summary>Runs one action; returns an error line, or null when it ran.</summary>
+	/// <summary>Runs one action, and the first frame of a scene it loaded; returns an error line, or null when it ran.</summary>
 	public static string run(string line)
+	{
+		string error = act(line);
+		if (Host.loaded) Host.Frame();
+		return error;
+	}
+
+	static string act(string line)
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float n = 0;

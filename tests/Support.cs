@@ -25,11 +25,7 @@ public abstract class GameTest
 	/// <summary>Runs the player's actions, one a line, as the example reads them.</summary>
 	protected static string play(params string[] actions)
 	{
-		foreach (string action in actions)
-		{
-			Assert.Null(Player.run(action));
-			if (Host.loaded) Host.Frame();
-		}
+		foreach (string action in actions) Assert.Null(Player.run(action));
 		return Player.screen();
 	}
 

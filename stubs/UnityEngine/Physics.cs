@@ -89,10 +89,12 @@ namespace UnityEngine
 			}
 			List<Collider> all = Host.colliders().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Collider a in all.Where(c => c.attachedRigidbody != null))
+			foreach (Collider a in all)
+			{
+				Rigidbody body = a.attachedRigidbody;
+				if (body == null) continue;
 				foreach (Collider b in all)
 				{
-					Rigidbody body = a.attachedRigidbody;
 					if (b == a || b.attachedRigidbody == body || !a.overlaps(b) || now.Contains((b, a))) continue;
 					bool first = !touching.Contains((a, b)) && !touching.Contains((b, a));
 					if (a.isTrigger || b.isTrigger)
@@ -111,6 +113,7 @@ namespace UnityEngine
 							Host.send(g, "OnCollisionEnter", hit);
 					}
 				}
+			}
 			touching = now;
 		}
 	}
