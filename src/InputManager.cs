@@ -85,10 +85,10 @@ public class InputManager : MonoBehaviour {
 		// held
 		if (hitObject != null) {
 			if (hitObject.GetComponent<GasPedalScript>() != null) {
-				forward = 1;
+				hitObject.transform.GetComponentInParent<GameUIEventController>().gasPedal();
 			}
 			if (hitObject.GetComponent<ReversePedalScript>() != null) {
-				reverse = 1;
+				hitObject.transform.GetComponentInParent<GameUIEventController>().reversePedal();
 			}
 			if (control == GameSettings.controlType.LRButtons) {
 				if (hitObject.name == "LeftButton") {

@@ -34,6 +34,7 @@ public class LevelJobTests : GameTest
 		startLevel(0);
 		play("hold GasPedal 30");
 		Assert.True(car().speed > 2);
+		Assert.Contains("gas", Host.log);
 		play("hold RightButton 20");
 		Assert.True(car().transform.rotation.eulerAngles.y > 1);
 
@@ -52,6 +53,7 @@ public class LevelJobTests : GameTest
 
 		play("hold ReversePedal 200");
 		Assert.True(car().speed < 0);
+		Assert.Contains("reverse", Host.log);
 	}
 
 	[Fact]
@@ -87,7 +89,7 @@ public class LevelJobTests : GameTest
 		Assert.Contains(" WinMenu WinExp=1.00 NextButton ", screen);
 		Assert.Contains("WinMoney=\"300\"", screen);
 		Assert.Contains("timeScale=0", screen);
-		Assert.Single(NativeController.trackedEvents, "level_win");
+		Assert.Single(Host.log, "trackEvent level_win");
 
 		screen = play("tap MenuButton", "wait 2");
 		Assert.Contains(" LevelsPage ", screen);
@@ -160,7 +162,7 @@ public class LevelJobTests : GameTest
 		park();
 		screen = play("tap NextButton");
 		Assert.Contains("level=2 type=speed", screen);
-		Assert.Contains("game_next_level", NativeController.trackedEvents);
+		Assert.Contains("trackEvent game_next_level", Host.log);
 		Assert.StartsWith("scene: menu", play("key Escape 1", "tap MenuButton"));
 	}
 

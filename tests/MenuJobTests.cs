@@ -11,7 +11,7 @@ public class MenuJobTests : GameTest
 		string screen = Player.screen();
 		Assert.Contains("TotalExp=\"0\" TotalMoney=\"1000\"", screen);
 		Assert.Contains(" CarsPage ", screen);
-		Assert.Contains("Install", NativeController.trackedEvents);
+		Assert.Contains("trackEvent Install", Host.log);
 		Assert.Equal("Fast", PlayerModel.instance.getSensetivity());
 		Assert.Equal(GameSettings.speedUnits.KMH, GameSettings.getSpeedUnits());
 	}
