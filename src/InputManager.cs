@@ -32,6 +32,15 @@ public class InputManager : MonoBehaviour {
 			pause = !pause;
 		}
 
+		GameSettings.controlType control = GameSettings.getControlType();
+		if (control == GameSettings.controlType.Gyro && !Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow)) {
+			roll = Mathf.Clamp(Input.acceleration.x, -1, 1);
+		}
+
+		if (Input.touchCount > 0) {
+			doTouchInput(control);
+		}
+
 		// Pedal flags from GameUIEventController count for this frame only.
 		if (gasPedal) {
 			forward = 1;
@@ -40,15 +49,6 @@ public class InputManager : MonoBehaviour {
 		if (reversePedal) {
 			reverse = 1;
 			reversePedal = false;
-		}
-
-		GameSettings.controlType control = GameSettings.getControlType();
-		if (control == GameSettings.controlType.Gyro && !Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow)) {
-			roll = Mathf.Clamp(Input.acceleration.x, -1, 1);
-		}
-
-		if (Input.touchCount > 0) {
-			doTouchInput(control);
 		}
 	}
 
