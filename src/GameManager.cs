@@ -109,10 +109,11 @@ public class GameManager
 	}
 
 	/// <summary>
-	/// Guarded so a second win in the same attempt cannot award money or experience twice.
+	/// Guarded so a win after a death, or a second win in the same attempt, cannot award money or
+	/// experience.
 	/// </summary>
 	public void doWinAction(){
-		if (isGameFinished && isWin) {
+		if (isGameFinished) {
 			return;
 		}
 

@@ -111,12 +111,15 @@ public class GameManagerTests : GameTest
 	}
 
 	[Fact]
-	public void deathKeepsTheFirstReasonAndIsIgnoredAfterAWin()
+	public void deathKeepsTheFirstReasonBarsALaterWinAndIsIgnoredAfterAWin()
 	{
 		attempt(20);
 		gm.doDeathAction("CRASH...");
 		gm.doDeathAction("TIME PASSED");
+		gm.doWinAction();
 		Assert.Equal("CRASH...", gm.failureReason);
+		Assert.False(gm.isWin);
+		Assert.Equal(1000, PlayerModel.instance.getTotalMoney());
 		attempt(20);
 		gm.doWinAction();
 		gm.doDeathAction("CRASH...");
