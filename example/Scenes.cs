@@ -101,7 +101,7 @@ public static class Scenes
 		s.deathSound = new AudioClip { name = "deathSound" };
 	}
 
-	static void menu()
+	public static void menu()
 	{
 		listed.Clear();
 		GameObject cam = make("MenuCamera", null, 0, 0, -10);

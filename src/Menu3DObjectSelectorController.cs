@@ -46,7 +46,8 @@ public class Menu3DObjectSelectorController : UIElement {
 			Registry.setSelectedVehicle(slideGameObjects[0].name);
 		}
 		Debug.Log(Registry.getSelectedVehicle());
-		show(Vehicles.instance.getByName(Registry.getSelectedVehicle()).id);
+		// Slide indices are not vehicle ids; a saved vehicle without a slide falls back to the first.
+		show(System.Math.Max(0, slideGameObjects.FindIndex(o => o.name == Registry.getSelectedVehicle())));
 		Levels.instance.setGroup(Registry.getSelectedVehicle());
 	}
 	
@@ -157,9 +158,8 @@ public class Menu3DObjectSelectorController : UIElement {
 			command = "prev";
 			SoundEffects.instance.playSound (SoundEffects.instance.carChangeSound);
 		} else if(buttonName == "BuyButton") {
-			// The slide index is passed to buyVehicle, which relies on slide order matching the
-			// vehicle ids.
-			if(Vehicles.instance.buyVehicle(current3DObjectIndex)) {
+			// buyVehicle takes the vehicle id of the slide shown, not the slide index.
+			if(Vehicles.instance.buyVehicle(Vehicles.instance.getByName(slideGameObjects[current3DObjectIndex].name).id)) {
 				SoundEffects.instance.playSound (SoundEffects.instance.buttonClick);
 				lockedImage.SetActive(false);
 				BuyButton.SetActive(false);

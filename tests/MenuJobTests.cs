@@ -65,6 +65,19 @@ public class MenuJobTests : GameTest
 	}
 
 	[Fact]
+	public void theSavedVehicleOpensAndIsBoughtByNameWhenAnEarlierVehicleHasNoSlide()
+	{
+		Host.RegisterScene("menu", () => { Scenes.menu(); Scenes.listed.First(o => o.name == "Hummer H2").name = "Hummer"; });
+		Registry.setSelectedVehicle("Honda CRV");
+		PlayerModel.instance.setTotalMoney(2000);
+		SceneManager.LoadSceneAsync("menu");
+		string screen = play("wait 2", "tap BackToCars", "tap BuyButton");
+		Assert.Contains("Title=\"Honda CRV\"", screen);
+		Assert.Equal(1, Vehicles.instance.isBought(2));
+		Assert.Equal(0, Vehicles.instance.isBought(1));
+	}
+
+	[Fact]
 	public void theLevelListShowsOpenLevelsAndLocksTheRest()
 	{
 		PlayerModel.instance.setLevelExp("Hyundai Santa Fe", 0, 7);
