@@ -41,12 +41,11 @@ public class MenuInputManager : MonoBehaviour {
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit)) {
-					// Hits on colliders without a UIElement throw a null reference, which is
-					// caught and ignored.
-					try {
-						hit.collider.gameObject.GetComponent<UIElement>().Click();
-					} catch(System.Exception) {
-						
+					// Hits on colliders without a UIElement are ignored; a handler's own error is
+					// logged, not swallowed.
+					UIElement element = hit.collider.gameObject.GetComponent<UIElement>();
+					if(element != null) {
+						element.Click();
 					}
 				}
 				
@@ -60,10 +59,9 @@ public class MenuInputManager : MonoBehaviour {
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit)) {
-					try {
-						hit.collider.gameObject.GetComponent<UIElement>().Slide(Input.GetTouch(0).deltaPosition);
-					} catch(System.Exception) {
-						
+					UIElement element = hit.collider.gameObject.GetComponent<UIElement>();
+					if(element != null) {
+						element.Slide(Input.GetTouch(0).deltaPosition);
 					}
 				}
 				
