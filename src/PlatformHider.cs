@@ -9,7 +9,19 @@ public class PlatformHider : MonoBehaviour {
 	public bool showInWebGL = true;
 
 	void Awake () {
-		if (!showInAndroid) {
+		bool show = true;
+#if UNITY_EDITOR
+		show = showInEditor;
+#elif UNITY_IOS
+		show = showInIOS;
+#elif UNITY_ANDROID
+		show = showInAndroid;
+#elif UNITY_WP8
+		show = showInWP8;
+#elif UNITY_WEBGL
+		show = showInWebGL;
+#endif
+		if (!show) {
 			gameObject.SetActive(false); 
 		}
 	}
