@@ -77,22 +77,22 @@ public class CarType : AbstractType
             }
             else
             {
-                int ezd = Mathf.RoundToInt(10 - (totalPassedTime - goodFinishTime) / 2);
-                return ezd <= 0 ? 1 : ezd;
+                int exp = Mathf.RoundToInt(10 - (totalPassedTime - goodFinishTime) / 2);
+                return exp <= 0 ? 1 : exp;
             }
         }
         else
         {
             if (totalPassedTime <= goodFinishTime)
             {
-                int ezd = Mathf.RoundToInt(10 - Registry.getFloat("damage"));
-                return ezd <= 0 ? 1 : ezd;
+                int exp = Mathf.RoundToInt(10 - Registry.getFloat("damage"));
+                return exp <= 0 ? 1 : exp;
             }
             else
             {
                 // Damage 3, 10 s late: 10 - 3 - 2 = 5; anything at or below 0 becomes 1.
-                int ezd = Mathf.RoundToInt(10 - Registry.getFloat("damage") - (totalPassedTime - goodFinishTime) / 5);
-                return ezd <= 0 ? 1 : ezd;
+                int exp = Mathf.RoundToInt(10 - Registry.getFloat("damage") - (totalPassedTime - goodFinishTime) / 5);
+                return exp <= 0 ? 1 : exp;
             }
         }
     
@@ -168,17 +168,17 @@ public class JumpType : AbstractType
 
 	public override int calculateLevelExp()
 	{
-        float tp = Time.time - GameManager.instance.gameStartTime;
-        float gft = GameManager.instance.getCurrentLevel().goodFinishTime;
-        if ((tp) <= gft)
+        float passedTime = Time.time - GameManager.instance.gameStartTime;
+        float goodFinishTime = GameManager.instance.getCurrentLevel().goodFinishTime;
+        if ((passedTime) <= goodFinishTime)
         {
             return 10;
         }
         else
         {
             // A point is lost for every 5 s past the target, never below 1.
-            int ezd = Mathf.RoundToInt(10 - (tp - gft) / 5);
-            return ezd <= 0 ? 1 : ezd;
+            int exp = Mathf.RoundToInt(10 - (passedTime - goodFinishTime) / 5);
+            return exp <= 0 ? 1 : exp;
         }
     }
 }
@@ -298,15 +298,15 @@ public class SpeedType : AbstractType
 
     public override int calculateLevelExp()
     {
-        float tp = Time.time - GameManager.instance.gameStartTime;
-        float gft = GameManager.instance.getCurrentLevel().goodFinishTime;
-        if ((tp) <= gft)
+        float passedTime = Time.time - GameManager.instance.gameStartTime;
+        float goodFinishTime = GameManager.instance.getCurrentLevel().goodFinishTime;
+        if ((passedTime) <= goodFinishTime)
         {
             // Here damage costs 1 point per 10 units, unlike CarType's 1 per unit.
             return Mathf.RoundToInt(10 - Registry.getFloat("damage") / 10);
         }
-        int ezd = Mathf.RoundToInt(10 - (tp - gft) / 2.5f);
-        return ezd <= 0 ? 1 : ezd;
+        int exp = Mathf.RoundToInt(10 - (passedTime - goodFinishTime) / 2.5f);
+        return exp <= 0 ? 1 : exp;
     }
 }
 
