@@ -139,7 +139,6 @@ public class GameManager
 
 		// save experience only if higher than before
 		if (levelExp > PlayerModel.instance.getLevelExp(Registry.getSelectedVehicle(), currentLevel.id)) {
-			int oldExpCount = PlayerModel.instance.getTotalExp();
 			PlayerModel.instance.setTotalExp(PlayerModel.instance.getTotalExp() + levelExp - PlayerModel.instance.getLevelExp(Registry.getSelectedVehicle(), currentLevel.id));
 			PlayerModel.instance.setLevelExp(Registry.getSelectedVehicle(), currentLevel.id, levelExp);
 

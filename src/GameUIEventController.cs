@@ -13,6 +13,6 @@ public class GameUIEventController : MonoBehaviour
     public void reversePedal()
     {
         Debug.Log("reverse");
-        InputManager.reversePedal = true; ;
+        InputManager.reversePedal = true;
     }
 }

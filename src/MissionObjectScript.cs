@@ -35,7 +35,6 @@ public class MissionObjectScript : UIElement
 	public void startMission() {
 		
 		int lvl = levelModel.id;
-		Level prevLevel = Levels.instance.getByIndex(lvl <= 0 ? 0 : lvl - 1);
 		
 		if (lvl == 0 || (PlayerModel.instance.getLevelExp(Registry.getSelectedVehicle(), (lvl <= 0 ? 0 : lvl - 1)) >= 1) || GameSettings.unlockAll) {
 			SoundEffects.instance.playSound(SoundEffects.instance.buttonClick2);
