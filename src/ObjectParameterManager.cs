@@ -5,21 +5,21 @@ public class ObjectParameterManager : MonoBehaviour {
 	public GameObject brakesProgress;
 	public GameObject controlsProgress;
 	Vector3 controlPos;
-	Vector3 breaksPos;
+	Vector3 brakesPos;
 	Vector3 speedPos;
 	Vector3 controlScale;
 	Vector3 speedScale;
-	Vector3 breakScale;
+	Vector3 brakesScale;
 	Vehicle currentVehicle;
 	// Use this for initialization
 	void Start () {
 		controlPos = controlsProgress.transform.GetChild(0).transform.localPosition;
-		breaksPos = brakesProgress.transform.GetChild(0).transform.localPosition;
+		brakesPos = brakesProgress.transform.GetChild(0).transform.localPosition;
 		speedPos = speedProgress.transform.GetChild(0).transform.localPosition;
 		
 		controlScale = controlsProgress.transform.GetChild(0).transform.localScale;
 		speedScale = speedProgress.transform.GetChild(0).transform.localScale;
-		breakScale = brakesProgress.transform.GetChild(0).transform.localScale;
+		brakesScale = brakesProgress.transform.GetChild(0).transform.localScale;
 	}
 	
 	void Update() {
@@ -31,7 +31,7 @@ public class ObjectParameterManager : MonoBehaviour {
 		}
 	}
 	
-	public void setProgressBar(float controls, float speed, float breaks) {
+	public void setProgressBar(float controls, float speed, float brakes) {
 		// Restores the values saved in Start so the scale and offset below are not applied on top
 		// of earlier ones.
 		resetPositions();
@@ -40,8 +40,8 @@ public class ObjectParameterManager : MonoBehaviour {
 		controlsProgress.transform.GetChild(0).transform.localPosition = new Vector3(controlPos.x + getDelta(controls) , controlPos.y, controlPos.z);
 		speedProgress.transform.GetChild(0).transform.localScale = new Vector3(speed + 0.4f, speedScale.y, speedScale.z);
 		speedProgress.transform.GetChild(0).transform.localPosition = new Vector3(speedPos.x + getDelta(speed), speedPos.y, speedPos.z);
-		brakesProgress.transform.GetChild(0).transform.localScale = new Vector3(breaks + 0.4f, breakScale.y, breakScale.z);
-		brakesProgress.transform.GetChild(0).transform.localPosition = new Vector3(breaksPos.x + getDelta(breaks), breaksPos.y, breaksPos.z);
+		brakesProgress.transform.GetChild(0).transform.localScale = new Vector3(brakes + 0.4f, brakesScale.y, brakesScale.z);
+		brakesProgress.transform.GetChild(0).transform.localPosition = new Vector3(brakesPos.x + getDelta(brakes), brakesPos.y, brakesPos.z);
 	}
 	
 	public float getDelta(float amount) {
@@ -54,8 +54,8 @@ public class ObjectParameterManager : MonoBehaviour {
 		controlsProgress.transform.GetChild(0).transform.localScale = controlScale;
 		speedProgress.transform.GetChild(0).transform.localPosition = speedPos;
 		speedProgress.transform.GetChild(0).transform.localScale = speedScale;
-		brakesProgress.transform.GetChild(0).transform.localPosition = breaksPos;
-		brakesProgress.transform.GetChild(0).transform.localScale = breakScale;
+		brakesProgress.transform.GetChild(0).transform.localPosition = brakesPos;
+		brakesProgress.transform.GetChild(0).transform.localScale = brakesScale;
 	}
 
 }
