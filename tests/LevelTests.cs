@@ -3,7 +3,7 @@ using EVP;
 using UnityEngine;
 using Xunit;
 
-public class LevelJobTests : GameTest
+public class LevelTests : GameTest
 {
 	static VehicleController car() { return the<VehicleController>(); }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class MenuJobTests : GameTest
+public class MenuTests : GameTest
 {
 	[Fact]
 	public void firstRunStoresDefaultsAndShowsTotalsOnTheCarsPage()
